@@ -135,7 +135,7 @@ public static class Host
         command();
         foreach (var (text, value) in texts)
         {
-            if (!textsShown.TryGetValue(text, out string shown) || shown != value)
+            if (text != null && (!textsShown.TryGetValue(text, out string shown) || shown != value))
             {
                 textsShown[text] = value;
                 Say(text.name + ": \"" + value + "\"");

@@ -31,7 +31,7 @@ public class RuleTests
         JobTests.Play("SampleScene", "wait 0.1", "key Escape");
         UIManager ui = Object.FindObjectOfType<UIManager>();
         float distance = ui.DistanceFromDean;
-        Assert.Empty(Host.Run("wait 1").Concat(Host.Run("key A")));
+        Assert.Empty(new[] { "wait 1", "key A", "key Space" }.SelectMany(Host.Run));
         Assert.Equal(distance, ui.DistanceFromDean);
 
         JobTests.Visit();
