@@ -63,6 +63,7 @@ public static class Host
     public static List<string> Run(string command)
     {
         string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        GameObject killbox = GameObject.Find("Killbox");
         return Collect(() =>
         {
             switch (words.FirstOrDefault())
@@ -81,13 +82,13 @@ public static class Host
                 case "click" when words.Length == 2:
                     Click(words[1]);
                     break;
-                case "station" or "hazard" when GameObject.Find("Killbox") == null:
+                case "station" or "hazard" when killbox == null:
                     Say("no road in this scene");
                     break;
                 case "station":
                     foreach (GameObject passed in Engine.Objects.Where(o => o.name == Scenes.StationName).ToList())
                     {
-                        Engine.Trigger(GameObject.Find("Killbox"), passed);
+                        Engine.Trigger(killbox, passed);
                     }
                     GameObject station = Scenes.Station();
                     Engine.Frame();
@@ -96,7 +97,7 @@ public static class Host
                 case "hazard":
                     GameObject hazard = Scenes.Hazard();
                     Engine.Frame();
-                    Engine.Trigger(GameObject.Find("Killbox"), hazard);
+                    Engine.Trigger(killbox, hazard);
                     break;
                 default:
                     Say("unknown command: " + command + " (wait SECONDS, key NAME, click Type.Method, station, hazard)");

@@ -55,8 +55,9 @@ namespace UnityEngine
         public static void Frame(string key = null)
         {
             Input.Key = key;
-            Time.deltaTime = (float)(Step * Time.timeScale);
-            Now += Step * Time.timeScale;
+            double passed = Step * Time.timeScale;
+            Time.deltaTime = (float)passed;
+            Now += passed;
             Awaken();
             for (; fixedTime + Step <= Now + Margin; fixedTime += Step)
             {
