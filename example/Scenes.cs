@@ -29,19 +29,25 @@ public static class Scenes
 
     public static GameObject Station()
     {
-        GameObject station = Make<GasStationLogic>(StationName).gameObject;
+        GameObject station = OnRoad<GasStationLogic>(StationName);
         station.AddComponent<GasStationMover>();
-        station.AddComponent<Rigidbody>();
-        station.AddComponent<Collider>();
         return station;
     }
 
     public static GameObject Hazard()
     {
-        GameObject hazard = Make<HazardLogic>("Hazard(Clone)").gameObject;
-        hazard.AddComponent<Rigidbody>();
-        hazard.AddComponent<Collider>();
-        return hazard;
+        return OnRoad<HazardLogic>("Hazard(Clone)");
+    }
+
+    /// <summary>
+    /// Something that comes up the road: a script, a rigidbody to scroll and a trigger collider.
+    /// </summary>
+    private static GameObject OnRoad<T>(string name) where T : Component
+    {
+        GameObject thing = Make<T>(name).gameObject;
+        thing.AddComponent<Rigidbody>();
+        thing.AddComponent<Collider>();
+        return thing;
     }
 
     private static void SplashScreen()
@@ -145,7 +151,8 @@ public static class Scenes
 
     /// <summary>
     /// Gives each unset object, engine component or fader field of a component a new object named
-    /// after the field (a part's part after both); a script's links to other scripts are set by the scene above.
+    /// after the field (a part's part after both); a script's links to other scripts are set by
+    /// the scene above.
     /// </summary>
     private static void Fill(Component component, string prefix = "")
     {
