@@ -129,10 +129,15 @@ public class DialogueManager : MonoBehaviour
         ClerkAnim.SetBool("IsClerkFocus", false);
         DialoguePanel.SetActive(false);
         PanelRefuel.SetActive(true);
-        // Advances to the next conversation for the following gas station visit.
-        if (CurrentConvoNumber < Conversations.Count)
+        // Advances to the next conversation for the following gas station visit; after the last
+        // one, later visits tell it again, so its voiceover clips are counted from its first line.
+        if (CurrentConvoNumber < Conversations.Count - 1)
         {
             CurrentConvoNumber += 1;
+        }
+        else
+        {
+            VoiceoverLine -= currentConvo.GetLength() + 1;
         }
 
     }

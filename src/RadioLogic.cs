@@ -37,9 +37,9 @@ public class RadioLogic : MonoBehaviour
 
     private void ToggleRadio()
     {
-        // The radio can only be toggled while driving. At a station, the station logic pauses it
-        // and marks it on hold instead.
-        if (!Spawner.IsParked)
+        // The radio can only be toggled while driving and unpaused. At a station or on the pause
+        // menu, a playing radio is paused and marked on hold instead.
+        if (!Spawner.IsParked && !UI.IsPaused)
         {
             if (IsRadioOn)
             {

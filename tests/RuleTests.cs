@@ -62,6 +62,13 @@ public class RuleTests
             .SelectMany(Host.Run).ToList();
         Assert.Equal("Visit 2, line 1.", DialogueManager.instance.CurrentLine);
         Assert.Equal(new[] { "4: plays" }, lines.Select(Untimed).Where(line => char.IsDigit(line[0])));
+
+        // After the last conversation, the next station tells it again with its own clips.
+        lines = new[] { "click DialogueManager.ReadNext", "click DialogueManager.ReadNext", "click DialogueManager.ReadNext",
+            "click UIManager.LeaveGasStation", "station", "click DialogueManager.ReadNext" }.SelectMany(Host.Run).ToList();
+        Assert.Equal("Visit 2, line 2.", DialogueManager.instance.CurrentLine);
+        Assert.Equal(new[] { "4: plays", "4: stops", "5: plays" },
+            lines.SkipWhile(line => !line.Contains("DoorJingle")).Select(Untimed).Where(line => char.IsDigit(line[0])));
     }
 
     [Fact]
