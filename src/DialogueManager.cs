@@ -92,7 +92,7 @@ public class DialogueManager : MonoBehaviour
 
         // VoiceoverLine keeps counting across conversations, so clip names run on from one visit
         // to the next.
-        GameObject.Find((VoiceoverLine).ToString()).GetComponent<AudioSource>().Play();
+        GameObject.Find(VoiceoverLine.ToString()).GetComponent<AudioSource>().Play();
 
         if (currentConvo.GetLineByIndex(currentIndex).IsWallaceIntroduction)
         {

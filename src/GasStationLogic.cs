@@ -81,10 +81,10 @@ public class GasStationLogic : MonoBehaviour
     {
         Player.Refuel();
         UI.GasCurrent.text = (Player.CurrentFuel / 100f).ToString("f0");
-        UI.Snack1Name.text = Snack1.Name.ToString();
-        UI.Snack1Rules.text = Snack1.Rules.ToString();
-        UI.Snack2Name.text = Snack2.Name.ToString();
-        UI.Snack2Rules.text = Snack2.Rules.ToString();
+        UI.Snack1Name.text = Snack1.Name;
+        UI.Snack1Rules.text = Snack1.Rules;
+        UI.Snack2Name.text = Snack2.Name;
+        UI.Snack2Rules.text = Snack2.Rules;
         UI.PanelSnack.SetActive(true);
     }
 

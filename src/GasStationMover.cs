@@ -18,6 +18,6 @@ public class GasStationMover : MonoBehaviour
 
     void FixedUpdate()
     {
-        RB.velocity = (Vector3.back * (Spawner.SpeedCurrent));
+        RB.velocity = Vector3.back * Spawner.SpeedCurrent;
     }
 }

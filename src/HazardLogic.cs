@@ -17,6 +17,6 @@ public class HazardLogic : MonoBehaviour
 
     void FixedUpdate()
     {
-        RB.velocity = (Vector3.back * (Spawner.SpeedCurrent));
+        RB.velocity = Vector3.back * Spawner.SpeedCurrent;
     }
 }
